@@ -10,10 +10,9 @@ namespace System.Windows.Browser
 
     public class HtmlWindow
     {
-        public object Eval(string code)
+        public void Eval(string code)
         {
             Console.Error.WriteLine(code);
-            return null;
         }
     }
 }

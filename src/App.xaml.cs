@@ -48,7 +48,7 @@ namespace SilverlightApplication1
                 errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
 
                 // Any failure while reporting is swallowed so error reporting cannot itself throw.
-                HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight " + "Application " + errorMsg + "\");");
+                HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
             }
             catch (Exception)
             {
